@@ -1,0 +1,95 @@
+using UnityEngine;
+
+public class NewspaperTrigger : BaseTrigger
+{
+    public GameObject[] pictureArray;
+    public int[] idArray;
+
+
+    private void Awake()
+    {
+        if (GameManager.save)
+        {
+            Load();
+        }
+    }
+    protected override void OnClick()
+    {
+        for (int i = 0; i < idArray.Length; i++)
+        {
+            if (Knapsack.Instance.UserAndDestory(idArray[i]))
+            {
+                pictureArray[i].SetActive(true);
+                AudioManager.Instance.GetPlayByAudioClip(Clip);
+                Check();
+                break;
+            }
+        }
+    }
+
+    void Check()
+    {
+        Save();
+        foreach (var item in pictureArray)
+        {
+            if (!item.activeSelf)
+            {
+                return;
+            }
+        }
+        OnOpen();
+        return;
+    }
+
+    protected override void OnOpen()
+    {
+        AudioManager.Instance.GetPlayByAudioClip(Clip);
+        gameObject.AddComponent<SimpleDrag>();
+        BaseOpen();
+        if (Random.Range(1, 3) > 1)
+        {
+            GetComponent<GDTAdsMgr>().ShowCubeAd();
+        }
+        else
+        {
+            GetComponent<GDTAdsMgr>().ShowIntertertalAd();
+        }
+    }
+
+    protected override void Save()
+    {
+        string temp = string.Empty;
+        for (int i = 0; i < pictureArray.Length; i++)
+        {
+            if (pictureArray[i].activeSelf)
+            {
+                temp += 1;
+            }
+            else
+            {
+                temp += 0;
+            }
+        }
+        PlayerPrefs.SetString("Trigger" + gameObject.name + ID, temp);
+    }
+
+    protected override void Load()
+    {
+        string t = PlayerPrefs.GetString("Trigger" + gameObject.name + ID);
+        if (t==string.Empty)
+        {
+            return;
+        }
+        for (int i = 0; i < t.Length; i++)
+        {
+            if (int.Parse(t[i].ToString()) == 1)
+            {
+                pictureArray[i].SetActive(true);
+            }
+        }
+        if (t== "1111")
+        {
+            gameObject.AddComponent<SimpleDrag>();
+        }
+    }
+}
