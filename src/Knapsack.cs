@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Knapsack : MonoBehaviour
+{
+    public static Knapsack Instance;
+    private List<Item> itemList = new List<Item>();
+    private Item curItem;
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public void GetItemByID(int id)
+    {
+        itemList.Add(ItemManager._instance.GetItem(id));
+    }
+
+    public bool FindItemById(int id)
+    {
+        return itemList.Exists(item => item.ID == id);
+    }
+
+    /// <summary>
+    /// True when the item is held; it then becomes the current item.
+    /// </summary>
+    public bool UserItem(int id)
+    {
+        Item item = itemList.Find(i => i.ID == id);
+        if (item == null)
+        {
+            return false;
+        }
+        curItem = item;
+        return true;
+    }
+
+    public void DestoryCurItem()
+    {
+        itemList.Remove(curItem);
+        curItem = null;
+    }
+
+    public bool UserAndDestory(int id)
+    {
+        if (UserItem(id))
+        {
+            DestoryCurItem();
+            return true;
+        }
+        return false;
+    }
+}
