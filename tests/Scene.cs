@@ -28,7 +28,8 @@ class Scene : Host, IDisposable
     public string Output => output.ToString();
     public static string DialogText => Dialog.Instance.GetComponent<Text>().text;
     public static AudioSource Music => AudioManager.Instance.GetComponent<AudioSource>();
-    public static bool Blocked => BlackMask.Instance.GetComponent<CanvasGroup>().blocksRaycasts;
+    public static CanvasGroup Mask => BlackMask.Instance.GetComponent<CanvasGroup>();
+    public static bool Blocked => Mask.blocksRaycasts;
     public static int Tip => PlayerPrefs.GetInt(TipsManager.TipsSaveKey);
 
     public int Count(string text) => Regex.Matches(Output, Regex.Escape(text)).Count;
