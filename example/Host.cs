@@ -23,8 +23,12 @@ public class Host
             var parent = root.transform;
             foreach (var part in path.Split('/'))
             {
-                var child = parent.Find(part) ?? new GameObject(part).transform;
-                child.SetParent(parent);
+                var child = parent.Find(part);
+                if (child == null)
+                {
+                    child = new GameObject(part).transform;
+                    child.SetParent(parent);
+                }
                 parent = child;
             }
         }
