@@ -26,7 +26,7 @@ public class ADS : MonoBehaviour
         ShowAdCallbacks options = new ShowAdCallbacks();
         options.finishCallback = HandleShowResult;
         ShowAdPlacementContent ad = Monetization.GetPlacementContent(placementId) as ShowAdPlacementContent;
-        ad.Show(options);
+        ad?.Show(options);
     }
 
     void HandleShowResult(ShowResult result)

@@ -48,8 +48,9 @@ public class GDTAdsMgr :MonoSingleton<GDTAdsMgr>
             Invoke("LoadInterteristalAd", 5f);
 
         }
-        catch (System.Exception)
+        catch (System.Exception e)
         {
+            Debug.LogWarning(e.Message);
         }
     }
 
@@ -58,7 +59,7 @@ public class GDTAdsMgr :MonoSingleton<GDTAdsMgr>
     /// </summary>
     public void ShowBannerAd()
     {
-        mAndroidJavaObject.Call("showBannerAd");
+        mAndroidJavaObject?.Call("showBannerAd");
     }
 
     /// <summary>
@@ -66,28 +67,28 @@ public class GDTAdsMgr :MonoSingleton<GDTAdsMgr>
     /// </summary>
     public void HideBannerAd()
     {
-        mAndroidJavaObject.Call("hideBannerAd");
+        mAndroidJavaObject?.Call("hideBannerAd");
     }
     /// <summary>
     /// 插屏广告
     /// </summary>
     public void ShowIntertertalAd()
     {
-        mAndroidJavaObject.Call("showInterteristalAd");
+        mAndroidJavaObject?.Call("showInterteristalAd");
     }
     /// <summary>
     /// 加载插屏广告
     /// </summary>
     public void LoadInterteristalAd()
     {
-        mAndroidJavaObject.Call("loadInterteristalAd");
+        mAndroidJavaObject?.Call("loadInterteristalAd");
     }
     /// <summary>
     /// 展示插屏广告
     /// </summary>
     public void ShowCubeAd()
     {
-        mAndroidJavaObject.Call("showCubeAd");
+        mAndroidJavaObject?.Call("showCubeAd");
         Debug.Log("ShowCubeAd");
     }
     /// <summary>
@@ -95,7 +96,7 @@ public class GDTAdsMgr :MonoSingleton<GDTAdsMgr>
     /// </summary>
     public void HideCubeAd()
     {
-        mAndroidJavaObject.Call("hideCubeAd");
+        mAndroidJavaObject?.Call("hideCubeAd");
         Debug.Log("HideCubeAd");
     }
 

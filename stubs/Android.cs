@@ -1,5 +1,5 @@
 // Stand-in for Unity's Android bridge (UnityEngine.AndroidJavaClass and AndroidJavaObject), the Android
-// activity with its ad SDK: a device stand-in that prints each call it would make.
+// activity with its ad SDK: a device stand-in that prints each call it would make, and throws off Android.
 using System;
 
 namespace UnityEngine
@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         readonly string name;
 
-        public AndroidJavaObject(string name) => this.name = name;
+        public AndroidJavaObject(string name) => this.name = Application.platform == RuntimePlatform.Android ? name : throw new PlatformNotSupportedException("Android only");
 
         public T GetStatic<T>(string fieldName) => (T)(object)new AndroidJavaObject(name + "." + fieldName);
 

@@ -1,5 +1,5 @@
-// Stand-in for Unity Ads (UnityEngine.Monetization), an ad service: no ad is shown; a placement's Show
-// reports Finished once Initialize was called, Failed before.
+// Stand-in for Unity Ads (UnityEngine.Monetization), an ad service: no ad is shown; a placement's content
+// is there once Initialize was called, and its Show reports Finished.
 using System;
 
 namespace UnityEngine.Monetization
@@ -15,17 +15,17 @@ namespace UnityEngine.Monetization
 
     public class ShowAdPlacementContent : PlacementContent
     {
-        public void Show(ShowAdCallbacks callbacks) => callbacks.finishCallback?.Invoke(Monetization.initialized ? ShowResult.Finished : ShowResult.Failed);
+        public void Show(ShowAdCallbacks callbacks) => callbacks.finishCallback?.Invoke(ShowResult.Finished);
     }
 
     public static class Monetization
     {
-        internal static bool initialized;
+        public static bool isInitialized;
 
         public static bool isSupported => true;
 
-        public static void Initialize(string gameId, bool testMode) => initialized = true;
+        public static void Initialize(string gameId, bool testMode) => isInitialized = true;
 
-        public static PlacementContent GetPlacementContent(string placementId) => new ShowAdPlacementContent();
+        public static PlacementContent GetPlacementContent(string placementId) => isInitialized ? new ShowAdPlacementContent() : null;
     }
 }

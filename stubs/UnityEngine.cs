@@ -350,6 +350,8 @@ namespace UnityEngine
 
     public static class Application
     {
+        public static RuntimePlatform platform = RuntimePlatform.Android;
+
         public static void Quit()
         {
             foreach (var behaviour in Engine.behaviours.ToList()) Engine.Send(behaviour, "OnApplicationQuit");
@@ -364,6 +366,8 @@ namespace UnityEngine
     }
 
     public enum KeyCode { Z }
+
+    public enum RuntimePlatform { Android, WindowsPlayer }
 
     public static class Input
     {

@@ -33,10 +33,11 @@ public class EndingTests
         Assert.False(end.gameObject.activeSelf);
     }
 
-    [Fact]
-    public void Ending1SwapsScenesUnderBlackThenShowsTheStartPanel()
+    [Theory, InlineData(RuntimePlatform.Android), InlineData(RuntimePlatform.WindowsPlayer)]
+    public void Ending1SwapsScenesUnderBlackThenShowsTheStartPanel(RuntimePlatform platform)
     {
         using var s = new Scene();
+        Application.platform = platform;
         var end = s.Build<EndAnimation1>("EndAnimation1", e =>
         {
             e.gameObject.AddComponent<GDTAdsMgr>();
@@ -56,7 +57,7 @@ public class EndingTests
         Assert.Contains("laugh", s.Output);
         Engine.Run(2.7f);
         Assert.Equal("StartPanel", Host.Shown(UIManager.Instance));
-        s.AssertAdShown();
+        if (platform == RuntimePlatform.Android) s.AssertAdShown();
         Assert.False(Scene.Blocked);
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Monetization;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
@@ -49,6 +50,9 @@ public class HintTests
     {
         using var s = new Scene();
         var ads = s.Build<ADS>("ADS", a => a.gameObject.AddComponent<Button>());
+        Monetization.isInitialized = false;
+        ads.ShowRewardedAd();
+        Assert.Equal(50, GameManager.Instance.tipsCount);
         Engine.Step();
         ads.ShowRewardedAd();
         Assert.Equal(51, GameManager.Instance.tipsCount);

@@ -20,6 +20,7 @@ class Scene : Host, IDisposable
     public Scene(bool isTest = true)
     {
         PlayerPrefs.DeleteAll();
+        Application.platform = RuntimePlatform.Android;
         Console.SetOut(output);
         Managers(isTest);
         Engine.Step();
