@@ -33,7 +33,7 @@ public class ADS : MonoBehaviour
     {
         if (result == ShowResult.Finished)
         {
-            GameManager.Instance.GetTipsCount(1);
+            GameManager.Instance.AddTipsCount(1);
         }
         else if (result == ShowResult.Skipped)
         {

@@ -8,11 +8,11 @@ public class GameManager : MonoBehaviour
     public static bool save=true;
     public int tipsCount { get; private set; }
 
-    public event System.Action<int> onCountChenged;
+    public event System.Action<int> onCountChanged;
 
     private void Awake()
     {
-        onCountChenged += SavetTipsCount;
+        onCountChanged += SaveTipsCount;
         Instance = this;
         if (isTest)
         {
@@ -26,31 +26,31 @@ public class GameManager : MonoBehaviour
 
     private void OnApplicationQuit()
     {
-        SavetTipsCount(tipsCount);
+        SaveTipsCount(tipsCount);
     }
 
-    public void  GetTipsCount(int num)
+    public void AddTipsCount(int num)
     {
         tipsCount += num;
-        onCountChenged?.Invoke(tipsCount);
+        onCountChanged?.Invoke(tipsCount);
     }
     public bool UseTipsCount()
     {
         if (tipsCount >= 1)
         {
             tipsCount--;
-            onCountChenged?.Invoke(tipsCount);
+            onCountChanged?.Invoke(tipsCount);
             return true;
         }
         return false;
     }
 
-    public void SavetTipsCount(int num)
+    public void SaveTipsCount(int num)
     {
         PlayerPrefs.SetInt(TipsCountSaveKey, num);
     }
 
-    public void SavetTipsCount()
+    public void SaveTipsCount()
     {
         PlayerPrefs.SetInt(TipsCountSaveKey, tipsCount);
     }

@@ -21,19 +21,19 @@ public class IAPManager : MonoBehaviour
     public void OnPurchaseComplete1(Product product)
     {
         AudioManager.Instance.GetPlayByName("click");
-        GameManager.Instance.GetTipsCount(2);
+        GameManager.Instance.AddTipsCount(2);
         HideWaitPanel();
     }
     public void OnPurchaseComplete2(Product product)
     {
         AudioManager.Instance.GetPlayByName("click");
-        GameManager.Instance.GetTipsCount(5);
+        GameManager.Instance.AddTipsCount(5);
         HideWaitPanel();
     }
     public void OnPurchaseComplete3(Product product)
     {
         AudioManager.Instance.GetPlayByName("click");
-        GameManager.Instance.GetTipsCount(9);
+        GameManager.Instance.AddTipsCount(9);
         HideWaitPanel();
     }
     public void OnPurchaseRemove(Product product)

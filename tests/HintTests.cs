@@ -12,7 +12,7 @@ public class HintTests
         using var s = new Scene();
         var game = GameManager.Instance;
         Assert.Equal(50, game.tipsCount);
-        game.GetTipsCount(3);
+        game.AddTipsCount(3);
         Assert.Equal(53, PlayerPrefs.GetInt(GameManager.TipsCountSaveKey));
         Assert.True(game.UseTipsCount());
         Assert.Equal(52, PlayerPrefs.GetInt(GameManager.TipsCountSaveKey));
@@ -24,10 +24,10 @@ public class HintTests
         using var s = new Scene(isTest: false);
         var game = GameManager.Instance;
         Assert.False(game.UseTipsCount());
-        game.GetTipsCount(1);
+        game.AddTipsCount(1);
         Assert.True(game.UseTipsCount());
         Assert.False(game.UseTipsCount());
-        game.GetTipsCount(4);
+        game.AddTipsCount(4);
         PlayerPrefs.DeleteAll();
         Application.Quit();
         Assert.Equal(4, s.Build<GameManager>("GameManager", m => m.isTest = false).tipsCount);
