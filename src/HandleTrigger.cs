@@ -24,10 +24,10 @@ public class HandleTrigger : BaseTrigger
     protected override void OnClick()
     {
         // Using the held item consumes it and grants item 1015 in its place.
-        if (Knapsack.Instance.UserAndDestory(ID))
+        if (Knapsack.Instance.UseAndDestroy(ID))
         {
             AudioManager.Instance.GetPlay(Clip, transform.position, 0.5f);
-            Knapsack.Instance.GetItemByID(1015);
+            Knapsack.Instance.AddItemById(1015);
             TipsManager.Instance.SetTipsById(tipsID);
             // Raycasts are off while the shrink tween runs so the handle can't be clicked again.
             GetComponent<Image>().raycastTarget = false;

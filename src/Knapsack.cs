@@ -12,7 +12,7 @@ public class Knapsack : MonoBehaviour
         Instance = this;
     }
 
-    public void GetItemByID(int id)
+    public void AddItemById(int id)
     {
         itemList.Add(ItemManager._instance.GetItem(id));
     }
@@ -25,7 +25,7 @@ public class Knapsack : MonoBehaviour
     /// <summary>
     /// True when the item is held; it then becomes the current item.
     /// </summary>
-    public bool UserItem(int id)
+    public bool UseItem(int id)
     {
         Item item = itemList.Find(i => i.ID == id);
         if (item == null)
@@ -36,17 +36,17 @@ public class Knapsack : MonoBehaviour
         return true;
     }
 
-    public void DestoryCurItem()
+    public void DestroyCurItem()
     {
         itemList.Remove(curItem);
         curItem = null;
     }
 
-    public bool UserAndDestory(int id)
+    public bool UseAndDestroy(int id)
     {
-        if (UserItem(id))
+        if (UseItem(id))
         {
-            DestoryCurItem();
+            DestroyCurItem();
             return true;
         }
         return false;

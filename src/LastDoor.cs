@@ -21,33 +21,33 @@ public class LastDoor : SimpleTrigger
     {
         // Items are tried in array order; the first one that matches wins and the rest aren't
         // checked.
-        if (Knapsack.Instance.UserItem(idArray[0]))
+        if (Knapsack.Instance.UseItem(idArray[0]))
         {
             NewOnOpen(0);
             if (needToDestroyItem)
             {
-                Knapsack.Instance.DestoryCurItem();
+                Knapsack.Instance.DestroyCurItem();
             }
             AudioManager.Instance.GetPlayByAudioClip(Clip);
             return;
         }
 
-        if (Knapsack.Instance.UserItem(idArray[1]))
+        if (Knapsack.Instance.UseItem(idArray[1]))
         {
             NewOnOpen(1);
             if (needToDestroyItem)
             {
-                Knapsack.Instance.DestoryCurItem();
+                Knapsack.Instance.DestroyCurItem();
             }
             AudioManager.Instance.GetPlayByAudioClip(Clip);
             return;
         }
-        if (Knapsack.Instance.UserItem(idArray[2]))
+        if (Knapsack.Instance.UseItem(idArray[2]))
         {
             NewOnOpen(2);
             if (needToDestroyItem)
             {
-                Knapsack.Instance.DestoryCurItem();
+                Knapsack.Instance.DestroyCurItem();
             }
             AudioManager.Instance.GetPlayByAudioClip(Clip);
             return;

@@ -17,7 +17,7 @@ public class NewspaperTrigger : BaseTrigger
     {
         for (int i = 0; i < idArray.Length; i++)
         {
-            if (Knapsack.Instance.UserAndDestory(idArray[i]))
+            if (Knapsack.Instance.UseAndDestroy(idArray[i]))
             {
                 pictureArray[i].SetActive(true);
                 AudioManager.Instance.GetPlayByAudioClip(Clip);

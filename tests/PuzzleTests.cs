@@ -39,7 +39,7 @@ public class PuzzleTests
     public void ToiletShowsTheRingOnTheThirdFlushUnlessItIsHeld(bool ringHeld)
     {
         using var s = new Scene();
-        if (ringHeld) Knapsack.Instance.GetItemByID(1016);
+        if (ringHeld) Knapsack.Instance.AddItemById(1016);
         var toilet = s.Build<ClosestoolTrigger>("Closestool", null, "ringmask/ring");
         var ring = toilet.transform.Find("ringmask/ring");
         ring.gameObject.SetActive(false);
@@ -79,7 +79,7 @@ public class PuzzleTests
         Assert.Equal("down", handle.GetComponent<Image>().sprite.name);
         Assert.Equal(ZM4, Scene.DialogText);
 
-        Knapsack.Instance.GetItemByID(1013);
+        Knapsack.Instance.AddItemById(1013);
         Scene.Click(handle);
         Assert.False(Knapsack.Instance.FindItemById(1013));
         Assert.True(Knapsack.Instance.FindItemById(1015));
@@ -143,7 +143,7 @@ public class PuzzleTests
             d.Clip = new AudioClip { name = "creak" };
         });
         var lastDoor = Door();
-        Knapsack.Instance.GetItemByID(1011 + index);
+        Knapsack.Instance.AddItemById(1011 + index);
         Scene.Click(lastDoor);
         Assert.Equal(new[] { index }, Enumerable.Range(0, 3).Where(i => doors[i].activeSelf));
         Assert.False(wall.activeSelf);
@@ -169,7 +169,7 @@ public class PuzzleTests
             d.mistkeClip = new AudioClip { name = "wrong" };
             d.falseDialogKey = "ZM4";
         });
-        Knapsack.Instance.GetItemByID(1015);
+        Knapsack.Instance.AddItemById(1015);
         Scene.Click(lastDoor);
         Assert.Contains("wrong", s.Output);
         Assert.Equal(ZM4, Scene.DialogText);
@@ -293,8 +293,8 @@ public class PuzzleTests
             n.toOpen = new[] { board };
         }, "p0", "p1", "p2", "p3");
         var paper = Paper();
-        Knapsack.Instance.GetItemByID(1013);
-        Knapsack.Instance.GetItemByID(1011);
+        Knapsack.Instance.AddItemById(1013);
+        Knapsack.Instance.AddItemById(1011);
         Scene.Click(paper);
         Scene.Click(paper);
         Scene.Click(paper);
@@ -303,8 +303,8 @@ public class PuzzleTests
 
         var restored = Paper();
         Assert.Equal("p0,p2", Host.Shown(restored));
-        Knapsack.Instance.GetItemByID(1012);
-        Knapsack.Instance.GetItemByID(1014);
+        Knapsack.Instance.AddItemById(1012);
+        Knapsack.Instance.AddItemById(1014);
         Scene.Click(restored);
         Assert.False(board.activeSelf);
         Scene.Click(restored);
