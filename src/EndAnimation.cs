@@ -53,7 +53,7 @@ public class EndAnimation : MonoBehaviour
         }
         else
         {
-            GetComponent<GDTAdsMgr>().ShowIntertertalAd();
+            GetComponent<GDTAdsMgr>().ShowInterstitialAd();
         }
 
         // Disabling the object also stops this coroutine, which is its final step anyway.

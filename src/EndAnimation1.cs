@@ -54,7 +54,7 @@ public class EndAnimation1 : MonoBehaviour
         }
         else
         {
-            GetComponent<GDTAdsMgr>().ShowIntertertalAd();
+            GetComponent<GDTAdsMgr>().ShowInterstitialAd();
         }
 
         BlackMask.Instance.RestoreInteractable();

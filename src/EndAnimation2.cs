@@ -64,7 +64,7 @@ public class EndAnimation2 : MonoBehaviour
         }
         else
         {
-            GetComponent<GDTAdsMgr>().ShowIntertertalAd();
+            GetComponent<GDTAdsMgr>().ShowInterstitialAd();
         }
         AudioManager.Instance.SetMuteMusic(true);
         BlackMask.Instance.RestoreInteractable();

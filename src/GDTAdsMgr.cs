@@ -7,7 +7,7 @@ public class GDTAdsMgr :MonoSingleton<GDTAdsMgr>
     private string appId = "YOUR_GDT_APP_ID";
     private string bannerAdId = string.Empty;
     private string cubeAdId = "YOUR_GDT_CUBE_AD_ID";
-    private string interestitialId = "YOUR_GDT_INTERSTITIAL_AD_ID";
+    private string interstitialId = "YOUR_GDT_INTERSTITIAL_AD_ID";
 
     private string cubeAd_Height = "320";                 // 插屏广告的高度，不是必须的
     private string delay = "120000";                            // 两次广告展示的间隔
@@ -21,7 +21,7 @@ public class GDTAdsMgr :MonoSingleton<GDTAdsMgr>
         base.Awake();
         // Calls OnSingletonInit through Instance so the native setup runs as soon as the object
         // wakes.
-        MonoSingleton<GDTAdsMgr>.Instance.OnSingletonInit();
+        Instance.OnSingletonInit();
 
     }
 
@@ -42,10 +42,10 @@ public class GDTAdsMgr :MonoSingleton<GDTAdsMgr>
             mAndroidJavaObject = mAndroidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
             // Passes the ids and settings to the current Android activity; the interval value is
             // in milliseconds as a string, so "120000" is two minutes.
-            mAndroidJavaObject.Call("SetGDTAdsArg", appId, bannerAdId, cubeAdId, interestitialId, cubeAd_Height, delay);
+            mAndroidJavaObject.Call("SetGDTAdsArg", appId, bannerAdId, cubeAdId, interstitialId, cubeAd_Height, delay);
             // The interstitial is loaded 5 seconds after setup so a later show call has an ad
             // ready.
-            Invoke("LoadInterteristalAd", 5f);
+            Invoke("LoadInterstitialAd", 5f);
 
         }
         catch (System.Exception e)
@@ -72,14 +72,14 @@ public class GDTAdsMgr :MonoSingleton<GDTAdsMgr>
     /// <summary>
     /// 插屏广告
     /// </summary>
-    public void ShowIntertertalAd()
+    public void ShowInterstitialAd()
     {
         mAndroidJavaObject?.Call("showInterteristalAd");
     }
     /// <summary>
     /// 加载插屏广告
     /// </summary>
-    public void LoadInterteristalAd()
+    public void LoadInterstitialAd()
     {
         mAndroidJavaObject?.Call("loadInterteristalAd");
     }

@@ -74,7 +74,7 @@ public class LettersBox : MonoBehaviour
                 }
                 else
                 {
-                    GetComponent<GDTAdsMgr>().ShowIntertertalAd();
+                    GetComponent<GDTAdsMgr>().ShowInterstitialAd();
                 }
                 break;
             }

@@ -52,7 +52,7 @@ public class NewspaperTrigger : BaseTrigger
         }
         else
         {
-            GetComponent<GDTAdsMgr>().ShowIntertertalAd();
+            GetComponent<GDTAdsMgr>().ShowInterstitialAd();
         }
     }
 

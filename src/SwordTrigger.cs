@@ -61,7 +61,7 @@ public class SwordTrigger : BaseTrigger
         }
         else
         {
-            GetComponent<GDTAdsMgr>().ShowIntertertalAd();
+            GetComponent<GDTAdsMgr>().ShowInterstitialAd();
         }
         AudioManager.Instance.SetMuteMusic(true);
         BlackMask.Instance.RestoreInteractable();

@@ -101,7 +101,7 @@ public class HintTests
         ads.HideBannerAd();
         ads.ShowCubeAd();
         ads.HideCubeAd();
-        ads.ShowIntertertalAd();
+        ads.ShowInterstitialAd();
         foreach (var call in new[] { "showBannerAd", "hideBannerAd", "showCubeAd", "hideCubeAd", "showInterteristalAd" })
         {
             Assert.Contains(call, s.Output);
