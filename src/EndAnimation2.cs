@@ -9,14 +9,14 @@ public class EndAnimation2 : MonoBehaviour
     public static EndAnimation2 Instance;
     private GameObject black;
     private GameObject bg;
-    private UGUIAnimation kniftlight;
+    private UGUIAnimation knifeLight;
     private GameObject blood;
     private void Awake()
     {
         Instance = this;
         black = transform.Find("black").gameObject;
         bg = transform.Find("bg").gameObject;
-        kniftlight = transform.Find("kniftlight").GetComponent<UGUIAnimation>();
+        knifeLight = transform.Find("kniftlight").GetComponent<UGUIAnimation>();
         blood = transform.Find("blood").gameObject;
     }
 
@@ -47,7 +47,7 @@ public class EndAnimation2 : MonoBehaviour
         bg.SetActive(false);
         // The knife flash starts once the background is hidden, then blood follows 0.3 seconds
         // later.
-        kniftlight.DoAnim();
+        knifeLight.DoAnim();
         AudioManager.Instance.GetPlayByAudioClip(clipk);
         yield return new WaitForSeconds(0.3f);
         blood.SetActive(true);

@@ -84,9 +84,9 @@ public class LastDoor : SimpleTrigger
         toOpen[num].SetActive(true);
         if (toClose != null)
         {
-            foreach (var toClose in toClose)
+            foreach (var item in toClose)
             {
-                toClose.SetActive(false);
+                item.SetActive(false);
             }
         }
         if (needSave)
