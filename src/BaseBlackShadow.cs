@@ -70,7 +70,7 @@ public class BaseBlackShadow : MonoBehaviour
 
     protected void Load()
     {
-        int i = (PlayerPrefs.GetInt("BlackShadow" + blackShadowSaveID));
+        int i = PlayerPrefs.GetInt("BlackShadow" + blackShadowSaveID);
         if (i == 1)
         {
             hasShow = true;

@@ -43,7 +43,7 @@ public class ClosestoolTrigger : BaseTrigger
                     return;
                 }
 
-                ring.gameObject.SetActive(true);
+                ring.SetActive(true);
                 ring.transform.DOLocalMoveY(0, 1f);
             }
         }

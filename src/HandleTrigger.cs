@@ -70,7 +70,7 @@ public class HandleTrigger : BaseTrigger
     protected override void Load()
     {
         // A stored value of 1 restores the opened state and its tip on load.
-        int i = (PlayerPrefs.GetInt("Trigger" + gameObject.name + ID));
+        int i = PlayerPrefs.GetInt("Trigger" + gameObject.name + ID);
         if (i == 1)
         {
             TipsManager.Instance.SetTipsById(tipsID);

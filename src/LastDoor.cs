@@ -105,7 +105,7 @@ public class LastDoor : SimpleTrigger
 
     protected override void Load()
     {
-        int i = (PlayerPrefs.GetInt("Trigger" + gameObject.name + ID));
+        int i = PlayerPrefs.GetInt("Trigger" + gameObject.name + ID);
         // Loading replays NewOnOpen, which saves the same value again.
         if (i != 0)
         {

@@ -31,8 +31,7 @@ public class LineGame : BaseTrigger
     {
         foreach (var item in linePointList)
         {
-            var line = Instantiate(oldline, transform,false);
-            var lineRenderer = line.GetComponent<LineRenderer>();
+            var lineRenderer = Instantiate(oldline, transform,false).GetComponent<LineRenderer>();
             lineRenderer.SetPosition(0, new Vector3(pointArray[(int)(item.x-1)].position.x, pointArray[(int)(item.x -1)].position.y, 89.5f));
             lineRenderer.SetPosition(1, new Vector3(pointArray[(int)(item.y-1)].position.x, pointArray[(int)(item.y-1)].position.y, 89.5f));
             lineRenderer.startColor = Color.black;
@@ -47,10 +46,10 @@ public class LineGame : BaseTrigger
         if (Input.GetMouseButton(0))
         {
             // 检测临近的点
-            var temp = CheckPoint(pos);
-            if (temp != null)
+            var point = CheckPoint(pos);
+            if (point != null)
             {
-                OnNearPoint(temp);
+                OnNearPoint(point);
             }
             if (curLine != null)
             {
@@ -68,19 +67,19 @@ public class LineGame : BaseTrigger
         if (curLine != null)
         {
             curLine.SetPosition(1, new Vector3(point.position.x, point.position.y, 89));
-            Vector2 tempPoint;
+            Vector2 linePoint;
             int newPoint = int.Parse(point.gameObject.name);
             if (newPoint > curPoint)
             {
-                tempPoint = new Vector2(curPoint, newPoint);
+                linePoint = new Vector2(curPoint, newPoint);
             }
             else
             {
-                tempPoint = new Vector2(newPoint, curPoint);
+                linePoint = new Vector2(newPoint, curPoint);
             }
-            if (linePointList.Contains(tempPoint)&& !hasLinePointList.Contains(tempPoint))
+            if (linePointList.Contains(linePoint)&& !hasLinePointList.Contains(linePoint))
             {
-                hasLinePointList.Add(tempPoint);
+                hasLinePointList.Add(linePoint);
             }
             else
             {
@@ -88,8 +87,7 @@ public class LineGame : BaseTrigger
             }
         }
         curPoint = int.Parse(point.gameObject.name);
-        var curLineTemp = Instantiate(lineItem, transform, false);
-        curLine = curLineTemp.GetComponent<LineRenderer>();
+        curLine = Instantiate(lineItem, transform, false).GetComponent<LineRenderer>();
         curLine.startColor = Color.green;
         curLine.endColor = Color.green;
         curLine.SetPosition(0, new Vector3(point.position.x, point.position.y, 89));

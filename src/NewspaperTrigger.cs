@@ -38,7 +38,6 @@ public class NewspaperTrigger : BaseTrigger
             }
         }
         OnOpen();
-        return;
     }
 
     protected override void OnOpen()
@@ -58,36 +57,36 @@ public class NewspaperTrigger : BaseTrigger
 
     protected override void Save()
     {
-        string temp = string.Empty;
+        string state = string.Empty;
         for (int i = 0; i < pictureArray.Length; i++)
         {
             if (pictureArray[i].activeSelf)
             {
-                temp += 1;
+                state += 1;
             }
             else
             {
-                temp += 0;
+                state += 0;
             }
         }
-        PlayerPrefs.SetString("Trigger" + gameObject.name + ID, temp);
+        PlayerPrefs.SetString("Trigger" + gameObject.name + ID, state);
     }
 
     protected override void Load()
     {
-        string t = PlayerPrefs.GetString("Trigger" + gameObject.name + ID);
-        if (t==string.Empty)
+        string state = PlayerPrefs.GetString("Trigger" + gameObject.name + ID);
+        if (state==string.Empty)
         {
             return;
         }
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < state.Length; i++)
         {
-            if (int.Parse(t[i].ToString()) == 1)
+            if (int.Parse(state[i].ToString()) == 1)
             {
                 pictureArray[i].SetActive(true);
             }
         }
-        if (t== "1111")
+        if (state== "1111")
         {
             gameObject.AddComponent<SimpleDrag>();
         }

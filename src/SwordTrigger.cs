@@ -55,7 +55,7 @@ public class SwordTrigger : BaseTrigger
         cg3.alpha = 0f;
         UIManager.Instance.ChangeShowPanel("StartPanel");
 
-        if (UnityEngine.Random.Range(1, 3) > 1)
+        if (Random.Range(1, 3) > 1)
         {
             GetComponent<GDTAdsMgr>().ShowCubeAd();
         }
