@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Monetization;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
@@ -50,7 +49,6 @@ public class HintTests
     {
         using var s = new Scene();
         var ads = s.Build<ADS>("ADS", a => a.gameObject.AddComponent<Button>());
-        Monetization.isInitialized = false;
         ads.ShowRewardedAd();
         Assert.Equal(50, GameManager.Instance.tipsCount);
         Engine.Step();

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Monetization;
 using UnityEngine.UI;
 using Xunit;
 
@@ -10,8 +11,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test's scene: PlayerPrefs cleared, the managers built and started, what the stand-ins print
-/// captured; its objects are destroyed at the end.
+/// One test's scene: PlayerPrefs cleared, on Android with ads not yet initialised, the managers built
+/// and started, what the stand-ins print captured; its objects are destroyed at the end.
 /// </summary>
 class Scene : Host, IDisposable
 {
@@ -21,6 +22,7 @@ class Scene : Host, IDisposable
     {
         PlayerPrefs.DeleteAll();
         Application.platform = RuntimePlatform.Android;
+        Monetization.isInitialized = false;
         Console.SetOut(output);
         Managers(isTest);
         Engine.Step();
